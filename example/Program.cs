@@ -17,11 +17,9 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (word.Length == 0) continue;
             try
             {
-                if (!Run(word)) Console.WriteLine("unknown command: " + line);
+                if (!Run(line)) Console.WriteLine("unknown command: " + line);
             }
             catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
             {
@@ -30,10 +28,14 @@ public static class Program
         }
     }
 
-    static bool Run(string[] word)
+    /// <summary>Runs one typed command; false if there is no such command.</summary>
+    public static bool Run(string line)
     {
-        switch (word[0])
+        string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (word.FirstOrDefault())
         {
+            case null:
+                break;
             case "load":
                 if (!Scenes.Load(word[1])) throw new ArgumentException("unknown scene: " + word[1]);
                 break;
