@@ -29,7 +29,7 @@ public class DatingSimTests
     }
 
     /// <summary>Validates to the end of set n and checks its choice panel and focus.</summary>
-    static void ToChoice(DatingSim sim, int set)
+    static GameObject ToChoice(DatingSim sim, int set)
     {
         Validate(new[] { 9, 7, 3, 7, 6 }[set - 1]);
         GameObject panel = new[] { sim.choice1, sim.choice2, sim.choice3, sim.choice4, sim.choice5 }[set - 1];
@@ -37,6 +37,7 @@ public class DatingSimTests
         Assert.True(panel.activeSelf);
         Assert.False(sim.textDialog.gameObject.activeSelf);
         Assert.Same(focus, EventSystem.current.currentSelectedGameObject);
+        return panel;
     }
 
     static void Answer(int set, int option)
@@ -51,8 +52,9 @@ public class DatingSimTests
         DatingSim sim = OpenDialog();
         for (int set = 1; set <= options.Length; set++)
         {
-            ToChoice(sim, set);
+            GameObject panel = ToChoice(sim, set);
             Answer(set, options[set - 1]);
+            Assert.False(panel.activeSelf);
         }
         Validate(1);
         return sim;
