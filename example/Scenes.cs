@@ -48,7 +48,7 @@ public static class Scenes
         Deplacement_CB move = player.AddComponent<Deplacement_CB>();
         move.speedForce = 500;
         move.speedMax = 5;
-        move.impulseForce = 250;
+        move.impulseForce = 5;
 
         Make("Racket", 0, 0, 0).AddComponent<CB_RaquetCollision>().player = player;
 

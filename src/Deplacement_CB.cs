@@ -61,7 +61,7 @@ public class Deplacement_CB : MonoBehaviour
         {
             // The impulse uses this frame's input direction, so with no horizontal input it adds
             // nothing.
-            rb.AddRelativeForce(move * impulseForce * Time.deltaTime, ForceMode.Impulse);
+            rb.AddRelativeForce(move * impulseForce, ForceMode.Impulse);
 
         }
     }

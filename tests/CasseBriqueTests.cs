@@ -31,7 +31,7 @@ public class CasseBriqueTests
         Run("axis Horizontal -1");
         Run("press Impulse");
         Run("wait 0.02");
-        Assert.True(Velocity("Player").z > 5);
+        Assert.Equal(5.2f, Velocity("Player").z, 3);
         Run("axis Horizontal 0");
     }
 
