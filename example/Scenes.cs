@@ -58,7 +58,7 @@ public static class Scenes
         puck.AddComponent<Collider>();
         puck.AddComponent<Palet>();
         Palet_CB launch = puck.AddComponent<Palet_CB>();
-        launch.speed = 150;
+        launch.speed = 3;
         launch.speedMax = 12;
         launch.player = player;
 

@@ -14,9 +14,7 @@ public class Palet_CB : MonoBehaviour
 
     void Start()
     {
-        // The launch impulse is scaled by the first frame's deltaTime, so its size depends on the
-        // frame rate.
-        transform.GetComponent<Rigidbody>().AddForce(transform.right * speed * Time.deltaTime, ForceMode.Impulse);
+        transform.GetComponent<Rigidbody>().AddForce(transform.right * speed, ForceMode.Impulse);
     }
 
     private void FixedUpdate()
