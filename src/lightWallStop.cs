@@ -30,10 +30,10 @@ public class lightWallStop : MonoBehaviour
             if (hit.transform.tag!="zombie" && hit.transform.tag != "player" && hit.distance < rangeLight)
             {
                 spotlight.GetComponent<Light>().range = hit.distance;
-                // Depth becomes the fraction of full range left, e.g. a wall at 5 with range 20
-                // gives z 0.25.
+                // Depth becomes the original depth times the fraction of full range left, e.g. a wall
+                // at 5 with range 20 gives a quarter of it.
                 colliderLight.transform.localScale = new Vector3(colliderLight.transform.localScale.x, colliderLight.transform.localScale.y,
-                spotlight.GetComponent<Light>().range / rangeLight);
+                originScaleZ * spotlight.GetComponent<Light>().range / rangeLight);
 
             }
             else if (spotlight.GetComponent<Light>().range != rangeLight || hit.distance > rangeLight)
