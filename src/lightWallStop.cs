@@ -45,6 +45,13 @@ public class lightWallStop : MonoBehaviour
 
             Debug.Log(hit.transform.name);
         }
+        else if (spotlight.GetComponent<Light>().range != rangeLight)
+        {
+            // Nothing in the way any more: full length again.
+            spotlight.GetComponent<Light>().range = rangeLight;
+            colliderLight.transform.localScale = new Vector3(colliderLight.transform.localScale.x, colliderLight.transform.localScale.y,
+                originScaleZ);
+        }
 
 
     }
